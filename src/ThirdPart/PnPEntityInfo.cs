@@ -9,7 +9,7 @@ namespace cylaTia.ThirdPart
     public struct PnPEntityInfo
     {
         public string PNPDeviceID;       /* e.g. "USB\VID_04E8&PID_6860&MI_00\6&3044ef86&0&0000" */
-        public string ShortDeviceID;     /* e.g. "VID_04E8&PID_6860&MI_00\6&3044ef86&0&0000" */
+        public string ShortDeviceID;     /* the part after the last "\", e.g. "6&3044ef86&0&0000"; for a phone, its serial */
         public string Name;              /* e.g. "SAMSUNG Mobile USB Modem #5" */
         public string Description;       /* e.g. "USB 设备" */
         public string Service;

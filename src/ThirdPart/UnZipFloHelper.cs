@@ -188,6 +188,7 @@ namespace cylaTia.ThirdPart
                 if (!dirTemp.Exists)
                 {
                     dirTemp.Create();
+                    dirTemp.Refresh();
                     // Replaces all attributes with Hidden only, right after creation.
                     dirTemp.Attributes = FileAttributes.Hidden;
                 }
