@@ -111,10 +111,11 @@ namespace cylaTia
                         }
                         AndroidAdbHelper.INSTANCE.StopFlashProcess();
                     }
-                    // The form is disposed and the application exits here. The base.WndProc call
-                    // below still runs for this message.
+                    // The form is disposed and the application exits here. The disposed form
+                    // passes the message on no further.
                     this.Dispose();
                     Application.Exit();
+                    return;
                 }
             }
             catch (Exception e)
