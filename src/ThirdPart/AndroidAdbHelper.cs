@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using cylaTia.Global;
 using System.IO;
+using System.Threading;
 
 namespace cylaTia.ThirdPart
 {
@@ -207,6 +208,8 @@ namespace cylaTia.ThirdPart
                         fastBootProcess.Kill();
                         throw new Exception("执行指令超时，退出进程");
                     }
+                    // Waits for the redirected output to be read to its end.
+                    fastBootProcess.WaitForExit();
                     ExecuteResult = true;
                     Complete = true;
                 }
@@ -244,7 +247,7 @@ namespace cylaTia.ThirdPart
                 {
                     this.Output = "";
                 }
-                this.Output += e.Data;
+                this.Output += e.Data + Environment.NewLine;
             }
         }
 
@@ -257,7 +260,7 @@ namespace cylaTia.ThirdPart
                 {
                     this.Output = "";
                 }
-                this.Output += e.Data;
+                this.Output += e.Data + Environment.NewLine;
             }
         }
 
@@ -271,6 +274,13 @@ namespace cylaTia.ThirdPart
 
         public void Sleep(Int32 milliseconds)
         {
+            // Only the UI thread pumps messages; pumping on the flash thread takes the UI
+            // thread's window events from it.
+            if (Thread.CurrentThread.GetApartmentState() != ApartmentState.STA)
+            {
+                Thread.Sleep(milliseconds);
+                return;
+            }
             DateTime dbegin = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < dbegin)
             {
