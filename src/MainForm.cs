@@ -379,7 +379,16 @@ namespace cylaTia
                     UnZipFloHelper floHelper = new UnZipFloHelper();
                     // Only the config entry is unpacked at this point. Images are unpacked one by
                     // one later, in executeOneFlashCommand.
-                    floHelper.UnZipFileV2(sysFile, sysFileDir, "FlashingConfig.xml");
+                    try
+                    {
+                        floHelper.UnZipFileV2(sysFile, sysFileDir, "FlashingConfig.xml");
+                    }
+                    catch (Exception ex)
+                    {
+                        // A wrong password or a broken package fails like a package error.
+                        Log.PrintFlashingLog("Parse file error:" + ex.Message);
+                        throwFlashPackageError();
+                    }
                     String flashCommandPath = sysFileDir + "FlashingConfig.xml";
                     bool readFlag = true;
                     List<MFlashCommand> listCommands = FlashCommandConfig.INSTANCE.GetFlashCommantdsByFile(flashCommandPath, ref readFlag);
