@@ -132,6 +132,20 @@ namespace cylaTia.Tests
             return LanguageHelper.GetString(key, typeof(MainForm));
         }
 
+        /// <summary>Runs the action while the file is moved aside.</summary>
+        public static void Without(string file, Action action)
+        {
+            File.Move(file, file + ".off");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                File.Move(file + ".off", file);
+            }
+        }
+
         public static void Plug(params string[] serials)
         {
             foreach (string serial in serials)

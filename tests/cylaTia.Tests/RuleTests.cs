@@ -46,16 +46,7 @@ namespace cylaTia.Tests
                     Ui.SetDriver(false);
                     Ui.Click(main, "btnLoadDevices");
                     Ui.SetDriver(true);
-                    string fastboot = AndroidAdbHelper.FASTBOOT_EXECUT_FILE;
-                    File.Move(fastboot, fastboot + ".off");
-                    try
-                    {
-                        Ui.Click(main, "btnLoadDevices");
-                    }
-                    finally
-                    {
-                        File.Move(fastboot + ".off", fastboot);
-                    }
+                    Ui.Without(AndroidAdbHelper.FASTBOOT_EXECUT_FILE, () => Ui.Click(main, "btnLoadDevices"));
                     Ui.Click(main, "btnLoadDevices");
                     Ui.Click(main, "btnLoadDevices");
                     Ui.Plug("SEL1", "SEL2");
@@ -88,16 +79,7 @@ namespace cylaTia.Tests
                     Ui.Click(main, "btnFastboot");
 
                     Ui.Click(main, "btnLoadDevices");
-                    string fastboot = AndroidAdbHelper.FASTBOOT_EXECUT_FILE;
-                    File.Move(fastboot, fastboot + ".off");
-                    try
-                    {
-                        Ui.Click(main, "btnFastboot");
-                    }
-                    finally
-                    {
-                        File.Move(fastboot + ".off", fastboot);
-                    }
+                    Ui.Without(AndroidAdbHelper.FASTBOOT_EXECUT_FILE, () => Ui.Click(main, "btnFastboot"));
                     long size = GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE;
                     GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE = long.MaxValue;
                     try
@@ -188,9 +170,7 @@ namespace cylaTia.Tests
             Ui.Run(() =>
             {
                 Ui.SetDriver(false);
-                string inf = GlobalInfo.FLASHTOOLS_DRIVER_INF_PATH;
-                File.Move(inf, inf + ".off");
-                try
+                Ui.Without(GlobalInfo.FLASHTOOLS_DRIVER_INF_PATH, () =>
                 {
                     using (Dialogs dialogs = new Dialogs())
                     using (InstallDriverForm form = new InstallDriverForm())
@@ -200,11 +180,7 @@ namespace cylaTia.Tests
                         Assert.StartsWith("驱动安装失败：", dialogs.Seen.Single());
                         Assert.Contains("not found", dialogs.Seen.Single());
                     }
-                }
-                finally
-                {
-                    File.Move(inf + ".off", inf);
-                }
+                });
                 Assert.False(RegistryHelper.CheckIsInstallUSBDriver());
             });
         }
