@@ -16,9 +16,11 @@ namespace cylaTia
             ShowDriverStatus();
         }
 
-        void ShowDriverStatus()
+        bool ShowDriverStatus()
         {
-            lblStatus.Text = RegistryHelper.CheckIsInstallUSBDriver() ? "USB 驱动已安装。" : "USB 驱动未安装，请点击“安装驱动”。";
+            bool installed = RegistryHelper.CheckIsInstallUSBDriver();
+            lblStatus.Text = installed ? "USB 驱动已安装。" : "USB 驱动未安装，请点击“安装驱动”。";
+            return installed;
         }
 
         void btnInstall_Click(object sender, EventArgs e)
@@ -28,8 +30,7 @@ namespace cylaTia
             string command = String.Format(ProgressHelper.CMD_INSTALL_DRIVER, "\"" + GlobalInfo.FLASHTOOLS_DRIVER_INF_PATH + "\"");
             new ProgressHelper().SendCMDCommand(command, (flag, result) =>
             {
-                ShowDriverStatus();
-                if (RegistryHelper.CheckIsInstallUSBDriver())
+                if (ShowDriverStatus())
                 {
                     MessageBox.Show("驱动安装成功。");
                 }

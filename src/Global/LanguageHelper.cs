@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Resources;
 using System.Windows.Forms;
 
@@ -9,6 +10,8 @@ namespace cylaTia.Global
     /// </summary>
     public class LanguageHelper
     {
+        private static readonly ConcurrentDictionary<Type, ResourceManager> managers = new ConcurrentDictionary<Type, ResourceManager>();
+
         /// <summary>
         /// 资源中没有该键时返回键本身
         /// </summary>
@@ -65,7 +68,7 @@ namespace cylaTia.Global
             }
             try
             {
-                return new ResourceManager(formType).GetString(key);
+                return managers.GetOrAdd(formType, type => new ResourceManager(type)).GetString(key);
             }
             catch (MissingManifestResourceException)
             {
