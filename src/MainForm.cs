@@ -87,7 +87,8 @@ namespace cylaTia
                         if (MessageBox.Show(LanguageHelper.GetString("msg_close_window_hit", this.GetType()), "", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
                         {
                             // Cancel returns without calling base.WndProc, so the close request is
-                            // swallowed and flashing continues.
+                            // swallowed, as is the WM_CLOSE that follows it (below), and flashing
+                            // continues.
                             return;
                         }
                         Log.PrintFlashingLog("User Stop Flashing Proces !");
@@ -115,6 +116,11 @@ namespace cylaTia
                     // passes the message on no further.
                     this.Dispose();
                     Application.Exit();
+                    return;
+                }
+                // 0x0010 is WM_CLOSE, which the close button also delivers after SC_CLOSE.
+                if (msg.Msg == 0x0010 && FlashingFlag)
+                {
                     return;
                 }
             }

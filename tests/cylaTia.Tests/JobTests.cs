@@ -245,7 +245,9 @@ namespace cylaTia.Tests
                     object[] close = { Message.Create(main.Handle, 0x0112, (IntPtr)0xF060, IntPtr.Zero) };
 
                     wndProc.Invoke(main, close);
+                    main.Close();
                     Assert.False(main.IsDisposed);
+                    Assert.True(main.Visible);
                     Assert.True(Ui.Get<bool>(main, "FlashingFlag"));
 
                     Thread flashThread = Ui.Get<Thread>(main, "flashThread");
