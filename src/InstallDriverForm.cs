@@ -30,7 +30,7 @@ namespace cylaTia
             string command = String.Format(ProgressHelper.CMD_INSTALL_DRIVER, "\"" + GlobalInfo.FLASHTOOLS_DRIVER_INF_PATH + "\"");
             new ProgressHelper().SendCMDCommand(command, (flag, result) =>
             {
-                if (ShowDriverStatus())
+                if (ShowDriverStatus() && flag)
                 {
                     MessageBox.Show("驱动安装成功。");
                 }

@@ -208,9 +208,10 @@ namespace cylaTia.ThirdPart
                         fastBootProcess.Kill();
                         throw new Exception("执行指令超时，退出进程");
                     }
-                    // Waits for the redirected output to be read to its end.
+                    // Waits for the redirected output to be read to its end. A nonzero exit code
+                    // (fastboot's FAILED or error) fails the command.
                     fastBootProcess.WaitForExit();
-                    ExecuteResult = true;
+                    ExecuteResult = fastBootProcess.ExitCode == 0;
                     Complete = true;
                 }
             }

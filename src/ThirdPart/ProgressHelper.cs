@@ -100,9 +100,8 @@ namespace cylaTia.ThirdPart
                     pProcess.BeginErrorReadLine();
                     // No timeout: a hung pnputil keeps the caller waiting forever.
                     pProcess.WaitForExit();
-                    // Success means only that the process started and exited; its exit code is not
-                    // checked.
-                    ExecuteResult = true;
+                    // Success means the command exited with code 0.
+                    ExecuteResult = pProcess.ExitCode == 0;
                     Complete = true;
                 }
             }

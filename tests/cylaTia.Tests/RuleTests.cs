@@ -131,6 +131,16 @@ namespace cylaTia.Tests
                     }
                     Assert.Equal(3, Ui.Get<MBradaviaDevice>(main, "CurrentBradaviaDevice").Result);
                 }
+                // An image the package lacks: fastboot fails, and so does the flash.
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    Ui.Click(main, "btnLoadDevices");
+                    Ui.Get<TextBox>(main, "txtSystemFilePath").Text = Package(password, Ui.Config("boot", "boot.img"));
+                    Ui.Click(main, "btnFastboot");
+                    Ui.WaitFor(() => !Ui.Get<bool>(main, "FlashingFlag") && dialogs.Seen.Count == 2);
+                    Assert.Equal(new[] { "StartFlashForm", Ui.Msg("msg_error_disconnection") }, dialogs.Seen);
+                }
+                Assert.Equal(3, Ui.Get<MBradaviaDevice>(main, "CurrentBradaviaDevice").Result);
                 Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(Ui.Phones, "BAD1")));
                 Assert.Equal(0, DMUser.INSTANCE.CurrentUserFlashData.FlashCount);
             });
@@ -179,9 +189,13 @@ namespace cylaTia.Tests
                         Ui.Click(form, "btnInstall");
                         Assert.StartsWith("驱动安装失败：", dialogs.Seen.Single());
                         Assert.Contains("not found", dialogs.Seen.Single());
+                        Assert.False(RegistryHelper.CheckIsInstallUSBDriver());
+                        // A failed install is a failure even where the driver was already there.
+                        Ui.SetDriver(true);
+                        Ui.Click(form, "btnInstall");
+                        Assert.Equal(dialogs.Seen[0], dialogs.Seen[1]);
                     }
                 });
-                Assert.False(RegistryHelper.CheckIsInstallUSBDriver());
             });
         }
 
