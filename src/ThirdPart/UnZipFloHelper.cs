@@ -148,11 +148,11 @@ namespace cylaTia.ThirdPart
             {
                 if (drivetmp.Name.Substring(0, drivetmp.Name.IndexOf(':')).Equals(driver, StringComparison.OrdinalIgnoreCase))
                 {
-                    useFreeSpace = drivetmp.TotalFreeSpace;
+                    useFreeSpace = drivetmp.IsReady ? drivetmp.TotalFreeSpace : 0;
                     break;
                 }
             }
-            // Returns false when no drive matches, since free space stays 0.
+            // Returns false when no drive matches or it is not ready, since free space stays 0.
             return useFreeSpace > targeFileSpace ? true : false;
         }
 
@@ -167,8 +167,8 @@ namespace cylaTia.ThirdPart
             foreach (DriveInfo drivetmp in allDrive)
             {
                 // Takes the first drive in GetDrives order that has enough room; drives that are
-                // not ready throw when TotalFreeSpace is read.
-                if (drivetmp.TotalFreeSpace > fileSize)
+                // not ready (an empty optical drive) are skipped, as reading their free space throws.
+                if (drivetmp.IsReady && drivetmp.TotalFreeSpace > fileSize)
                 {
                     unZipDriver = drivetmp.Name;
                     break;
