@@ -517,12 +517,12 @@ namespace cylaTia
 
             if (mfc.CommandTarget == null || mfc.CommandFileName == null)
             {
-                return;
+                throwFlashPackageError();
             }
             String sysFileDir = GlobalInfo.getFalshTempPath(GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE);
             if (sysFileDir == null)
             {
-                return;
+                throw new Exception(String.Format(LanguageHelper.GetString("msg_no_space_flash", this.GetType()), 5));
             }
             String flashFile = sysFileDir + mfc.CommandFileName;
             // Both the file name and the partition name come from the package's config. The file
@@ -540,7 +540,9 @@ namespace cylaTia
             try
             {
                 UnZipFloHelper floHelper = new UnZipFloHelper();
-                floHelper.UnZipFileV2(txtSystemFilePath.Text.Trim(), sysFileDir, mfc.CommandFileName);
+                // The package path is read on the UI thread that owns the text box.
+                String sysFile = (String)this.Invoke(new Func<String>(() => txtSystemFilePath.Text.Trim()));
+                floHelper.UnZipFileV2(sysFile, sysFileDir, mfc.CommandFileName);
             }
             catch (ThreadAbortException tae)
             {
