@@ -42,6 +42,8 @@ namespace cylaTia.ThirdPart
             } 
         }
         private string _Output = "";
+        // The stdout and stderr handlers run on different pool threads.
+        private readonly object outputLock = new object();
 
         private string Command = "";
         private Action<bool, string> resultAction;
@@ -129,23 +131,22 @@ namespace cylaTia.ThirdPart
                 CMD.CancelAsync();
                 CMD = null;
             }
-            if(fastBootProcess != null)
+            // The field is taken and cleared at once, so this and the worker's finally never both
+            // kill and dispose the same process.
+            Process process = Interlocked.Exchange(ref fastBootProcess, null);
+            if(process != null)
             {
                 try
                 {
-                    if(!fastBootProcess.HasExited)
+                    if(!process.HasExited)
                     {
-                        fastBootProcess.Kill();
+                        process.Kill();
                     }
-                    fastBootProcess.Dispose();
+                    process.Dispose();
                 }
                 catch(Exception e)
                 {
                     Console.WriteLine("fastBootProcess.Kill Exception:" + e.Message);
-                }
-                finally
-                {
-                    fastBootProcess = null;
                 }
             }
         }
@@ -224,15 +225,15 @@ namespace cylaTia.ThirdPart
             finally
             {
                 // Also covers a process left running after an exception; StopFlashProcess may
-                // already have set the field to null.
-                if (fastBootProcess != null)
+                // already have taken the process and set the field to null.
+                Process process = Interlocked.Exchange(ref fastBootProcess, null);
+                if (process != null)
                 {
-                    if(!fastBootProcess.HasExited)
+                    if(!process.HasExited)
                     {
-                        fastBootProcess.Kill();
+                        process.Kill();
                     }
-                    fastBootProcess.Dispose();
-                    fastBootProcess = null;
+                    process.Dispose();
                 }
                 // Always set, so the caller's wait loop ends even when starting cmd fails.
                 Complete = true;
@@ -248,7 +249,7 @@ namespace cylaTia.ThirdPart
                 {
                     this.Output = "";
                 }
-                this.Output += e.Data + Environment.NewLine;
+                lock (outputLock) { this.Output += e.Data + Environment.NewLine; }
             }
         }
 
@@ -261,7 +262,7 @@ namespace cylaTia.ThirdPart
                 {
                     this.Output = "";
                 }
-                this.Output += e.Data + Environment.NewLine;
+                lock (outputLock) { this.Output += e.Data + Environment.NewLine; }
             }
         }
 

@@ -18,6 +18,8 @@ namespace cylaTia.ThirdPart
         public const string CMD_INSTALL_DRIVER = "pnputil -i -a {0}";
 
         private string _Output = "";
+        // The stdout and stderr handlers run on different pool threads.
+        private readonly object outputLock = new object();
 
         private string Command = "";
         private Action<bool, string> resultAction;
@@ -55,6 +57,8 @@ namespace cylaTia.ThirdPart
         public void SendCMDCommand(string command, Action<bool, string> resultAction)
         {
             this.resultAction = resultAction;
+            Output = "";
+            ExecuteResult = false;
             CMD = new BackgroundWorker();
             CMD.WorkerSupportsCancellation = true;
             Command = command;
@@ -68,8 +72,8 @@ namespace cylaTia.ThirdPart
                 Sleep(500);
             }
             SendBackResult();
-            // Reset so the same instance can run another command; Output and ExecuteResult are not
-            // reset, so output from earlier commands stays in Output.
+            // Reset so the same instance can run another command; Output and ExecuteResult are
+            // reset when it starts.
             Complete = false;
         }
 
@@ -131,7 +135,7 @@ namespace cylaTia.ThirdPart
                 {
                     this.Output = "";
                 }
-                this.Output += e.Data;
+                lock (outputLock) { this.Output += e.Data; }
             }
         }
 
@@ -144,7 +148,7 @@ namespace cylaTia.ThirdPart
                 {
                     this.Output = "";
                 }
-               this.Output += e.Data;
+               lock (outputLock) { this.Output += e.Data; }
             }
         }
 
