@@ -1,6 +1,7 @@
 using cylaTia.Global;
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
@@ -123,9 +124,9 @@ namespace cylaTia.ThirdPart
                 }
                 FastZip fz = new FastZip();
                 fz.Password = GlobalInfo.GetRealOfpPwd();
-                // needUnZipFile is used as FastZip's file filter, a regular expression matched
-                // against entry names, not a literal name.
-                fz.ExtractZip(zipFilePath, tempUnZipPath, needUnZipFile);
+                // FastZip's file filter is a regular expression matched against entry names, so
+                // the literal name is escaped and anchored to match that entry alone.
+                fz.ExtractZip(zipFilePath, tempUnZipPath, "^" + Regex.Escape(needUnZipFile) + "$");
             }
             catch (Exception e)
             {
