@@ -87,9 +87,7 @@ namespace cylaTia.Global
                 Console.WriteLine("error:" + title + ">" + content);
                 return;
             }
-            // The errorLevel argument is not passed on; every error entry is recorded at
-            // MIDDLE_LEVEL.
-            LogModel logModel = new LogModel(LogTypeError, title, content, Model.ErrorLevel.MIDDLE_LEVEL);
+            LogModel logModel = new LogModel(LogTypeError, title, content, errorLevel);
             WriteErrLogToFile(logModel);
         }
 
