@@ -69,8 +69,14 @@ namespace cylaTia.Global
         public string[] LoadLocalMachineControlNames()
         {
             // Each OpenSubKey returns null when the key is missing, so a missing level throws
-            // NullReferenceException; CheckIsInstallUSBDriver catches it.
-            return Registry.LocalMachine.OpenSubKey("SYSTEM").OpenSubKey("CurrentControlSet").OpenSubKey("Control").OpenSubKey("Class").GetSubKeyNames();
+            // NullReferenceException; CheckIsInstallUSBDriver catches it. Each opened key is closed.
+            using (RegistryKey system = Registry.LocalMachine.OpenSubKey("SYSTEM"))
+            using (RegistryKey currentControlSet = system.OpenSubKey("CurrentControlSet"))
+            using (RegistryKey control = currentControlSet.OpenSubKey("Control"))
+            using (RegistryKey classKey = control.OpenSubKey("Class"))
+            {
+                return classKey.GetSubKeyNames();
+            }
         }
 
         public string[] LoadLocalMachineControlNames(RegistryKey subKey)
@@ -95,8 +101,14 @@ namespace cylaTia.Global
                     if (keys[i].Trim().Length > 0)
                     {
                         // A missing segment returns null and the next segment throws, which the
-                        // catch turns into null; a missing last segment also returns null.
-                        returnRegistryKey = returnRegistryKey.OpenSubKey(keys[i]);
+                        // catch turns into null; a missing last segment also returns null. Each
+                        // key passed through is closed once its subkey is open.
+                        RegistryKey parentKey = returnRegistryKey;
+                        returnRegistryKey = parentKey.OpenSubKey(keys[i]);
+                        if (parentKey != Registry.LocalMachine)
+                        {
+                            parentKey.Close();
+                        }
                     }
                 }
                 return returnRegistryKey;
