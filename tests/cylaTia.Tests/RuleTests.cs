@@ -112,35 +112,28 @@ namespace cylaTia.Tests
                 Ui.Plug("BAD1");
                 MainForm main = Ui.LogIn("badpackages");
                 string password = GlobalInfo.GetRealOfpPwd();
-                string[] packages =
+                // Each package with the message its failure shows.
+                string[][] packages =
                 {
-                    Package("wrong password", Ui.Config("boot", "boot.img"), "boot.img"),
-                    Package(password, null, "boot.img"),
-                    Package(password, Ui.Config("boot;reboot", "boot.img"), "boot.img"),
-                    Package(password, Ui.Config("boot", "../boot.img"), "boot.img"),
+                    new[] { Package("wrong password", Ui.Config("boot", "boot.img"), "boot.img"), "msg_error_flash_file" },
+                    new[] { Package(password, null, "boot.img"), "msg_error_flash_file" },
+                    new[] { Package(password, Ui.Config("boot;reboot", "boot.img"), "boot.img"), "msg_error_flash_file" },
+                    new[] { Package(password, Ui.Config("boot", "../boot.img"), "boot.img"), "msg_error_flash_file" },
+                    // An image the package lacks: fastboot fails, and so does the flash.
+                    new[] { Package(password, Ui.Config("boot", "boot.img")), "msg_error_disconnection" },
                 };
-                foreach (string package in packages)
+                foreach (string[] package in packages)
                 {
                     using (Dialogs dialogs = new Dialogs())
                     {
                         Ui.Click(main, "btnLoadDevices");
-                        Ui.Get<TextBox>(main, "txtSystemFilePath").Text = package;
+                        Ui.Get<TextBox>(main, "txtSystemFilePath").Text = package[0];
                         Ui.Click(main, "btnFastboot");
                         Ui.WaitFor(() => !Ui.Get<bool>(main, "FlashingFlag") && dialogs.Seen.Count == 2);
-                        Assert.Equal(new[] { "StartFlashForm", Ui.Msg("msg_error_flash_file") }, dialogs.Seen);
+                        Assert.Equal(new[] { "StartFlashForm", Ui.Msg(package[1]) }, dialogs.Seen);
                     }
                     Assert.Equal(3, Ui.Get<MBradaviaDevice>(main, "CurrentBradaviaDevice").Result);
                 }
-                // An image the package lacks: fastboot fails, and so does the flash.
-                using (Dialogs dialogs = new Dialogs())
-                {
-                    Ui.Click(main, "btnLoadDevices");
-                    Ui.Get<TextBox>(main, "txtSystemFilePath").Text = Package(password, Ui.Config("boot", "boot.img"));
-                    Ui.Click(main, "btnFastboot");
-                    Ui.WaitFor(() => !Ui.Get<bool>(main, "FlashingFlag") && dialogs.Seen.Count == 2);
-                    Assert.Equal(new[] { "StartFlashForm", Ui.Msg("msg_error_disconnection") }, dialogs.Seen);
-                }
-                Assert.Equal(3, Ui.Get<MBradaviaDevice>(main, "CurrentBradaviaDevice").Result);
                 Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(Ui.Phones, "BAD1")));
                 Assert.Equal(0, DMUser.INSTANCE.CurrentUserFlashData.FlashCount);
             });
