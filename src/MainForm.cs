@@ -19,7 +19,7 @@ namespace cylaTia
 
         LoginForm loginForm = null;
         bool isUserClose = false;
-        bool isShowoDeviceHit = false; //第一次 加载设备失败时显示指引提示导航，如果还是失败就提示👇
+        bool isShowNoDevicesHit = false; //第一次 加载设备失败时显示指引提示导航，如果还是失败就提示👇
         bool isFlashDisConnection = false;
         DateTime StartFlashTime;
         bool FlashingFlag = false; //正在刷机
@@ -256,14 +256,14 @@ namespace cylaTia
         {
             // The first failure shows a short hint message. Every later failure opens the guide
             // form instead.
-            if (isShowoDeviceHit)
+            if (isShowNoDevicesHit)
             {
                 NoDevicesForm noDevicesForm = new NoDevicesForm();
                 noDevicesForm.ShowDialog();
             }
             else
             {
-                isShowoDeviceHit = true;
+                isShowNoDevicesHit = true;
                 MessageBox.Show(LanguageHelper.GetString("msg_no_devices_hit", GetType()));
             }
         }
@@ -365,7 +365,7 @@ namespace cylaTia
             }
 
             // A null result means no temp location has the required free space.
-            String sysFileDir = GlobalInfo.getFalshTempPath(GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE);
+            String sysFileDir = GlobalInfo.getFlashTempPath(GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE);
             if (sysFileDir == null)
             {
                 MessageBox.Show(String.Format(LanguageHelper.GetString("msg_no_space_flash", this.GetType()), 5));
@@ -397,7 +397,7 @@ namespace cylaTia
                     }
                     String flashCommandPath = sysFileDir + "FlashingConfig.xml";
                     bool readFlag = true;
-                    List<MFlashCommand> listCommands = FlashCommandConfig.INSTANCE.GetFlashCommantdsByFile(flashCommandPath, ref readFlag);
+                    List<MFlashCommand> listCommands = FlashCommandConfig.INSTANCE.GetFlashCommandsByFile(flashCommandPath, ref readFlag);
                     // readFlag false means the config could not be read.
                     if (!readFlag)
                     {
@@ -519,7 +519,7 @@ namespace cylaTia
             {
                 throwFlashPackageError();
             }
-            String sysFileDir = GlobalInfo.getFalshTempPath(GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE);
+            String sysFileDir = GlobalInfo.getFlashTempPath(GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE);
             if (sysFileDir == null)
             {
                 throw new Exception(String.Format(LanguageHelper.GetString("msg_no_space_flash", this.GetType()), 5));

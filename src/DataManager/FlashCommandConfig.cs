@@ -31,7 +31,7 @@ namespace cylaTia.DataManager
         /// <summary>
         /// 按文件中的顺序返回刷机指令；文件不存在或格式错误时 readFlag 为 false，返回空列表
         /// </summary>
-        public List<MFlashCommand> GetFlashCommantdsByFile(string path, ref bool readFlag)
+        public List<MFlashCommand> GetFlashCommandsByFile(string path, ref bool readFlag)
         {
             List<MFlashCommand> commands = new List<MFlashCommand>();
             try

@@ -28,7 +28,7 @@ namespace cylaTia.Global
         /// <summary>
         /// 在空间足够的磁盘上创建刷机临时目录，没有这样的磁盘时返回 null
         /// </summary>
-        public static string getFalshTempPath(long size)
+        public static string getFlashTempPath(long size)
         {
             string drive = UnZipFloHelper.GetCanUnZipDrive(size);
             if (drive == null)

@@ -22,7 +22,7 @@ namespace cylaTia.Global
         public const string LogTypeError = "Error";
         public const string LogTypeDebug = "Debug";
         public const string LogTypeFlash = "Flash";
-        public string CurrnetFlashFileName;
+        public string CurrentFlashFileName;
         public const string FlashLogFileName = "flashLog_{0}.log";//格式：flashLog_20180423.log
         public const string LogTypeFlashing = "FlashLog";
         public const string LogTypeAllCode = "0";
@@ -122,7 +122,7 @@ namespace cylaTia.Global
 
                         // Decoding uses the system ANSI code page, not UTF-8, so non-ASCII text
                         // reads back correctly only if LogModel encoded it the same way.
-                        LogModel model = ParseLogModelFormStr(Encoding.Default.GetString(bytes));
+                        LogModel model = ParseLogModelFromStr(Encoding.Default.GetString(bytes));
                         if (model != null)
                         {
                             logModelList.Add(model);
@@ -134,7 +134,7 @@ namespace cylaTia.Global
             return logModelList;
         }
 
-        private static LogModel ParseLogModelFormStr(string modelStr)
+        private static LogModel ParseLogModelFromStr(string modelStr)
         {
             LogModel model = null;
             string[] splitArray = modelStr.Split(InfoSplit);

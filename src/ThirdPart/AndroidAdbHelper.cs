@@ -14,7 +14,7 @@ namespace cylaTia.ThirdPart
     /// </summary>
     public class AndroidAdbHelper
     {
-        public static string FASTBOOT_EXECUT_FILE = GlobalInfo.FLASHTOOLS_ANDROID_ADB_PATH + @"fastboot.exe";
+        public static string FASTBOOT_EXECUTE_FILE = GlobalInfo.FLASHTOOLS_ANDROID_ADB_PATH + @"fastboot.exe";
 
         public static string ADB_FASTBOOT_DEVICES_LIST = @"""" + GlobalInfo.FLASHTOOLS_ANDROID_ADB_PATH + @"fastboot.exe"" devices";
         public static string ADB_FASTBOOT_FLASH_COMMAND = @"""" + GlobalInfo.FLASHTOOLS_ANDROID_ADB_PATH + @"fastboot.exe"" -s {0} flash {1} {2}";
@@ -80,7 +80,7 @@ namespace cylaTia.ThirdPart
 
         public static bool IsInstallFastboot()
         {
-            return File.Exists(FASTBOOT_EXECUT_FILE);
+            return File.Exists(FASTBOOT_EXECUTE_FILE);
         }
 
         private void updateLog(string log)

@@ -19,9 +19,9 @@ namespace cylaTia.ThirdPart
         /// </summary>
         public static bool initUnZip()
         {
-            // getFalshTempPath returns null when no drive has enough free space for the install
+            // getFlashTempPath returns null when no drive has enough free space for the install
             // size; that null stops setup.
-            string flashTempPath = GlobalInfo.getFalshTempPath(GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE);
+            string flashTempPath = GlobalInfo.getFlashTempPath(GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE);
             if(flashTempPath == null)
             {
                 Log.PrintErrorLog("UnZipFloHelper", "没有过多的存储空间用于刷机，小于："+GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE.ToString(), Model.ErrorLevel.MIDDLE_LEVEL);
@@ -109,7 +109,7 @@ namespace cylaTia.ThirdPart
             try
             {
                 var tempUnZipPath = unZipFileDir;
-                string flashTempPath = GlobalInfo.getFalshTempPath(GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE);
+                string flashTempPath = GlobalInfo.getFlashTempPath(GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE);
                 if(flashTempPath == null)
                 {
                     return;
@@ -138,7 +138,7 @@ namespace cylaTia.ThirdPart
         /// <summary>
         /// 判断该路径下能解压文件
         /// </summary>
-        public static bool checkCanUnzipOnPath(string targetFilePath, long targeFileSpace)
+        public static bool checkCanUnzipOnPath(string targetFilePath, long targetFileSpace)
         {
             long useFreeSpace = 0;
             // Expects a path with a drive letter; a path without ':' makes Substring throw, for
@@ -154,7 +154,7 @@ namespace cylaTia.ThirdPart
                 }
             }
             // Returns false when no drive matches or it is not ready, since free space stays 0.
-            return useFreeSpace > targeFileSpace ? true : false;
+            return useFreeSpace > targetFileSpace ? true : false;
         }
 
 

@@ -46,7 +46,7 @@ namespace cylaTia.Tests
                     Ui.SetDriver(false);
                     Ui.Click(main, "btnLoadDevices");
                     Ui.SetDriver(true);
-                    Ui.Without(AndroidAdbHelper.FASTBOOT_EXECUT_FILE, () => Ui.Click(main, "btnLoadDevices"));
+                    Ui.Without(AndroidAdbHelper.FASTBOOT_EXECUTE_FILE, () => Ui.Click(main, "btnLoadDevices"));
                     Ui.Click(main, "btnLoadDevices");
                     Ui.Click(main, "btnLoadDevices");
                     Ui.Plug("SEL1", "SEL2");
@@ -79,7 +79,7 @@ namespace cylaTia.Tests
                     Ui.Click(main, "btnFastboot");
 
                     Ui.Click(main, "btnLoadDevices");
-                    Ui.Without(AndroidAdbHelper.FASTBOOT_EXECUT_FILE, () => Ui.Click(main, "btnFastboot"));
+                    Ui.Without(AndroidAdbHelper.FASTBOOT_EXECUTE_FILE, () => Ui.Click(main, "btnFastboot"));
                     long size = GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE;
                     GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE = long.MaxValue;
                     try
@@ -221,13 +221,13 @@ namespace cylaTia.Tests
             File.WriteAllText(good, Ui.Config("system", "system.img", "boot", "boot.img", "vendor", "vendor.img"));
             File.WriteAllText(bad, "<FlashingConfig><FlashCommand target=\"boot\"");
             bool readFlag = false;
-            var commands = FlashCommandConfig.INSTANCE.GetFlashCommantdsByFile(good, ref readFlag);
+            var commands = FlashCommandConfig.INSTANCE.GetFlashCommandsByFile(good, ref readFlag);
             Assert.True(readFlag);
             Assert.Equal(new[] { "system:system.img", "boot:boot.img", "vendor:vendor.img" },
                 commands.Select(c => c.CommandTarget + ":" + c.CommandFileName));
             foreach (string path in new[] { bad, Path.Combine(dir, "missing.xml") })
             {
-                Assert.Empty(FlashCommandConfig.INSTANCE.GetFlashCommantdsByFile(path, ref readFlag));
+                Assert.Empty(FlashCommandConfig.INSTANCE.GetFlashCommandsByFile(path, ref readFlag));
                 Assert.False(readFlag);
                 readFlag = true;
             }
