@@ -203,14 +203,14 @@ namespace cylaTia
                     List<MBradaviaDevice> devices = new List<MBradaviaDevice>();
                     // Output from the fastboot device list is split into lines. The first
                     // tab-separated field of each non-blank line is taken as the serial.
-                    string[] strs = Regex.Split(result, Environment.NewLine, RegexOptions.IgnoreCase);
-                    foreach (string str1 in strs)
+                    string[] lines = Regex.Split(result, Environment.NewLine, RegexOptions.IgnoreCase);
+                    foreach (string line in lines)
                     {
-                        if (str1 != null && str1.Trim().Length > 0)
+                        if (line != null && line.Trim().Length > 0)
                         {
-                            string[] strs1 = Regex.Split(str1, "[\t]", RegexOptions.IgnoreCase);
+                            string[] fields = Regex.Split(line, "[\t]", RegexOptions.IgnoreCase);
                             MBradaviaDevice bradaviaDevice = new MBradaviaDevice();
-                            bradaviaDevice.DSNum = strs1[0];
+                            bradaviaDevice.DSNum = fields[0];
                             devices.Add(bradaviaDevice);
                         }
                     }
@@ -534,9 +534,9 @@ namespace cylaTia
                 throwFlashPackageError();
             }
             CurFlashFile = flashFile;
-            String CompletedStatus = String.Format("Parse file {0}", mfc.CommandFileName);
-            CurrentBradaviaDevice.Status = CompletedStatus;
-            RefreshUpdateLogInThread(CompletedStatus + "...");
+            String status = String.Format("Parse file {0}", mfc.CommandFileName);
+            CurrentBradaviaDevice.Status = status;
+            RefreshUpdateLogInThread(status + "...");
             try
             {
                 UnZipFloHelper floHelper = new UnZipFloHelper();
@@ -560,9 +560,9 @@ namespace cylaTia
                 CurrentBradaviaDevice.DSNum,
                 mfc.CommandTarget,
                 CurFlashFile);
-            CompletedStatus = String.Format("Flashing {0}", mfc.CommandFileName);
-            CurrentBradaviaDevice.Status = CompletedStatus;
-            RefreshUpdateLogInThread(CompletedStatus + "...");
+            status = String.Format("Flashing {0}", mfc.CommandFileName);
+            CurrentBradaviaDevice.Status = status;
+            RefreshUpdateLogInThread(status + "...");
             // Each command's callback starts the next command after a 500 ms pause. The whole
             // package is therefore flashed by a recursive chain, one image at a time, in config
             // order.
@@ -704,19 +704,19 @@ namespace cylaTia
                 // repeat within the same second.
                 if (CommonHelp.GetNowTimeSpanSec(StartFlashTime) % 3 == 0)
                 {
-                    bool ep = false;
-                    PnPEntityInfo[] envPath = USB.AllPnPEntities;
-                    foreach (var var in envPath)
+                    bool present = false;
+                    PnPEntityInfo[] entities = USB.AllPnPEntities;
+                    foreach (var entity in entities)
                     {
                         // The device counts as present when a PnP entity's short ID equals the
                         // fastboot serial, ignoring case.
-                        if (var.ShortDeviceID.Equals(CurrentBradaviaDevice.DSNum, StringComparison.OrdinalIgnoreCase))
+                        if (entity.ShortDeviceID.Equals(CurrentBradaviaDevice.DSNum, StringComparison.OrdinalIgnoreCase))
                         {
-                            ep = true;
+                            present = true;
                             break;
                         }
                     }
-                    if (!ep)
+                    if (!present)
                     {
                         // On disconnection the result becomes 3, the fastboot process and worker
                         // are stopped, and the UI is restored here. The tick returns before the

@@ -41,10 +41,10 @@ namespace cylaTia.Global
                 logSavePath = "\\log";
             }
             LogSavePath = logSavePath;
-            DirectoryInfo logSavePathExdFileInfo = new DirectoryInfo(LogSavePath);
-            if (!logSavePathExdFileInfo.Exists)
+            DirectoryInfo logSaveDirInfo = new DirectoryInfo(LogSavePath);
+            if (!logSaveDirInfo.Exists)
             {
-                logSavePathExdFileInfo.Create();
+                logSaveDirInfo.Create();
             }
             if (SHOW_CLIENT_LOG)
             {
@@ -58,13 +58,13 @@ namespace cylaTia.Global
             if (SHOW_ERROR_LOG)
             {
                 //create errorLog file if not exist
-                FileInfo errorLogFilePath = new FileInfo(LogSavePath + @"\\" + ErrorLogFileName);
-                if (!errorLogFilePath.Exists)
+                FileInfo errorLogFileInfo = new FileInfo(LogSavePath + @"\\" + ErrorLogFileName);
+                if (!errorLogFileInfo.Exists)
                 {
-                    errorLogFilePath.CreateText().Close();
+                    errorLogFileInfo.CreateText().Close();
                 }
             }
-            logSavePathExdFileInfo.Refresh();
+            logSaveDirInfo.Refresh();
         }
 
         public static void PrintDebugLog(string title, string content)

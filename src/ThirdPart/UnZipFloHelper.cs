@@ -143,11 +143,11 @@ namespace cylaTia.ThirdPart
             long useFreeSpace = 0;
             // Expects a path with a drive letter; a path without ':' makes Substring throw, for
             // example a UNC path.
-            string driver = targetFilePath.Substring(0, targetFilePath.IndexOf(':'));
+            string drive = targetFilePath.Substring(0, targetFilePath.IndexOf(':'));
             DriveInfo[] allDrive = DriveInfo.GetDrives();
             foreach (DriveInfo drivetmp in allDrive)
             {
-                if (drivetmp.Name.Substring(0, drivetmp.Name.IndexOf(':')).Equals(driver, StringComparison.OrdinalIgnoreCase))
+                if (drivetmp.Name.Substring(0, drivetmp.Name.IndexOf(':')).Equals(drive, StringComparison.OrdinalIgnoreCase))
                 {
                     useFreeSpace = drivetmp.IsReady ? drivetmp.TotalFreeSpace : 0;
                     break;
@@ -163,7 +163,7 @@ namespace cylaTia.ThirdPart
         /// </summary>
         public static string GetCanUnZipDrive(long fileSize)
         {
-            string unZipDriver = null;
+            string unZipDrive = null;
             DriveInfo[] allDrive = DriveInfo.GetDrives();
             foreach (DriveInfo drivetmp in allDrive)
             {
@@ -171,11 +171,11 @@ namespace cylaTia.ThirdPart
                 // not ready (an empty optical drive) are skipped, as reading their free space throws.
                 if (drivetmp.IsReady && drivetmp.TotalFreeSpace > fileSize)
                 {
-                    unZipDriver = drivetmp.Name;
+                    unZipDrive = drivetmp.Name;
                     break;
                 }
             }
-            return unZipDriver;
+            return unZipDrive;
         }
 
         /// <summary>
