@@ -283,7 +283,7 @@ namespace cylaTia
                 ListViewItem lvItem = new ListViewItem();
                 // Rows are inserted at index 0, so the newest device is always Items[0]. That is
                 // the row RefreshFlashDevices updates.
-                lvItem.Text = Convert.ToString(String.Format(" {0}", lsFlashInfos.Items.Count + 1));
+                lvItem.Text = String.Format(" {0}", lsFlashInfos.Items.Count + 1);
                 lvItem.SubItems.Add(bradaviaDevice.DSNum);
                 lvItem.SubItems.Add(Convert.ToString(bradaviaDevice.Progress));
                 lvItem.SubItems.Add(String.Format("{0}s", 0));
@@ -309,7 +309,7 @@ namespace cylaTia
                 ListViewItem lvi = lsFlashInfos.Items[0];
                 if (isRefreshDSNum)
                 {
-                    lvi.SubItems[1].Text = Convert.ToString(CurrentBradaviaDevice.DSNum);
+                    lvi.SubItems[1].Text = CurrentBradaviaDevice.DSNum;
                     lvi.SubItems[3].Text = String.Format("{0}s", 0);
                 }
                 else

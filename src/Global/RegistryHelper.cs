@@ -59,8 +59,7 @@ namespace cylaTia.Global
             int RetNums = GetPrivateProfileString(section, key, Default, ReadTempBuffer, 128, INF_Path);
             // The Encoding.GetEncoding call on ASCII's code page yields plain ASCII, so non-ASCII
             // bytes in the inf value become '?'.
-            string ret = Encoding.GetEncoding(Encoding.ASCII.CodePage).GetString(ReadTempBuffer, 0, RetNums).Trim();
-            return ret;
+            return Encoding.GetEncoding(Encoding.ASCII.CodePage).GetString(ReadTempBuffer, 0, RetNums).Trim();
         }
 
         /// <summary>

@@ -108,7 +108,6 @@ namespace cylaTia.ThirdPart
         {
             try
             {
-                var tempUnZipPath = unZipFileDir;
                 string flashTempPath = GlobalInfo.getFlashTempPath(GlobalInfo.FLASHTOOLS_INSTALL_FILE_SIZE);
                 if(flashTempPath == null)
                 {
@@ -116,8 +115,6 @@ namespace cylaTia.ThirdPart
                 }
                 // Files always go to the shared flash temp path; the unZipFileDir argument is used
                 // only to delete an older copy.
-                tempUnZipPath = flashTempPath;
-
                 if (File.Exists(unZipFileDir + needUnZipFile))
                 {
                     DeleteFile(unZipFileDir + needUnZipFile);
@@ -126,7 +123,7 @@ namespace cylaTia.ThirdPart
                 fz.Password = GlobalInfo.GetRealOfpPwd();
                 // FastZip's file filter is a regular expression matched against entry names, so
                 // the literal name is escaped and anchored to match that entry alone.
-                fz.ExtractZip(zipFilePath, tempUnZipPath, "^" + Regex.Escape(needUnZipFile) + "$");
+                fz.ExtractZip(zipFilePath, flashTempPath, "^" + Regex.Escape(needUnZipFile) + "$");
             }
             catch (Exception e)
             {
@@ -154,7 +151,7 @@ namespace cylaTia.ThirdPart
                 }
             }
             // Returns false when no drive matches or it is not ready, since free space stays 0.
-            return useFreeSpace > targetFileSpace ? true : false;
+            return useFreeSpace > targetFileSpace;
         }
 
 
