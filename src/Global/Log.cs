@@ -102,7 +102,7 @@ namespace cylaTia.Global
             List<LogModel> logModelList = new List<LogModel>();
             if (logFile == null)
             {
-                logFile = LogSavePath + @"\client.log";
+                logFile = LogSavePath + @"\" + LogFileName;
             }
             // OpenOrCreate means reading a log that does not exist leaves an empty file behind and
             // returns an empty list.
@@ -179,7 +179,7 @@ namespace cylaTia.Global
         }
         private static void WriteErrLogToFile(LogModel model)
         {
-            string errLogFilePath = LogSavePath + @"\error.log";
+            string errLogFilePath = LogSavePath + @"\" + ErrorLogFileName;
             try
             {
                 using (FileStream fileStream = new FileStream(errLogFilePath, FileMode.Append))
@@ -196,7 +196,7 @@ namespace cylaTia.Global
 
         private static void WriteDebugLogToFile(LogModel model)
         {
-            string debugLogFilePath = LogSavePath + @"\\client.log";
+            string debugLogFilePath = LogSavePath + @"\\" + LogFileName;
             try
             {
                 using (FileStream fileStream = new FileStream(debugLogFilePath, FileMode.Append))
@@ -215,7 +215,7 @@ namespace cylaTia.Global
         {
             if (path == null)
             {
-                path = LogSavePath + @"\client.log";
+                path = LogSavePath + @"\" + LogFileName;
             }
             // Truncates rather than deletes, so later appends and reads still find the file.
             File.WriteAllText(path, "");

@@ -56,7 +56,7 @@ namespace cylaTia.Global
             // Values longer than the 128-byte buffer are cut off; GetPrivateProfileString returns
             // the copied length, which bounds the decode.
             byte[] ReadTempBuffer = new byte[128];
-            int RetNums = GetPrivateProfileString(section, key, Default, ReadTempBuffer, 128, INF_Path);
+            int RetNums = GetPrivateProfileString(section, key, Default, ReadTempBuffer, ReadTempBuffer.Length, INF_Path);
             // The Encoding.GetEncoding call on ASCII's code page yields plain ASCII, so non-ASCII
             // bytes in the inf value become '?'.
             return Encoding.GetEncoding(Encoding.ASCII.CodePage).GetString(ReadTempBuffer, 0, RetNums).Trim();

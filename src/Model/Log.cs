@@ -1,3 +1,4 @@
+using cylaTia.Global;
 using System;
 using System.Text;
 
@@ -27,7 +28,7 @@ namespace cylaTia.Model
 
         public override string ToString()
         {
-            string line = Time + '\t' + LogType + '\t' + Title + '\t' + Content;
+            string line = Time + Log.InfoSplit + LogType + Log.InfoSplit + Title + Log.InfoSplit + Content;
             return Convert.ToBase64String(Encoding.Default.GetBytes(line));
         }
 

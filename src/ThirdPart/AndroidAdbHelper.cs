@@ -16,9 +16,9 @@ namespace cylaTia.ThirdPart
     {
         public static string FASTBOOT_EXECUTE_FILE = GlobalInfo.FLASHTOOLS_ANDROID_ADB_PATH + @"fastboot.exe";
 
-        public static string ADB_FASTBOOT_DEVICES_LIST = @"""" + GlobalInfo.FLASHTOOLS_ANDROID_ADB_PATH + @"fastboot.exe"" devices";
-        public static string ADB_FASTBOOT_FLASH_COMMAND = @"""" + GlobalInfo.FLASHTOOLS_ANDROID_ADB_PATH + @"fastboot.exe"" -s {0} flash {1} {2}";
-        public static string ADB_FASTBOOT_REBOOT = @"""" + GlobalInfo.FLASHTOOLS_ANDROID_ADB_PATH + @"fastboot.exe"" -s {0} reboot";
+        public static string ADB_FASTBOOT_DEVICES_LIST = @"""" + FASTBOOT_EXECUTE_FILE + @""" devices";
+        public static string ADB_FASTBOOT_FLASH_COMMAND = @"""" + FASTBOOT_EXECUTE_FILE + @""" -s {0} flash {1} {2}";
+        public static string ADB_FASTBOOT_REBOOT = @"""" + FASTBOOT_EXECUTE_FILE + @""" -s {0} reboot";
 
         private static AndroidAdbHelper m_instance = null;
 
