@@ -18,8 +18,8 @@ namespace cylaTia.ThirdPart
         /// IDs are held as numbers: hex "04E8" is 0x04E8, 1256 in decimal, and ToString prints the
         /// decimal form.
         /// </summary>
-        public UInt16 VendorID;          /*          for USB and  VEN_ for PCI - e.g. "04E8" */
-        public UInt16 ProductID;         /*          for USB and  DEV_ for PCI - e.g. "6860" */
+        public UInt16 VendorID;          /* VID_ for USB and  VEN_ for PCI - e.g. "04E8" */
+        public UInt16 ProductID;         /* PID_ for USB and  DEV_ for PCI - e.g. "6860" */
         public Guid ClassGuid;
         /// <summary>
         /// Strings start empty rather than null so ToString and comparisons need no null checks.
