@@ -11,7 +11,7 @@ using Xunit;
 
 namespace cylaTia.Tests
 {
-    /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+    /// <summary>The rules, branches and error paths that the workflows rest on.</summary>
     public class RuleTests
     {
         static string Package(string password, string config, params string[] images)

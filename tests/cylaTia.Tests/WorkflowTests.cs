@@ -13,8 +13,8 @@ using Xunit;
 
 namespace cylaTia.Tests
 {
-    /// <summary>One test for each job of the program, through its forms as a user drives them.</summary>
-    public class JobTests
+    /// <summary>One test for each thing a user does with the program, through its forms as a user drives them.</summary>
+    public class WorkflowTests
     {
         static string[] Row(MainForm main)
         {
@@ -22,7 +22,7 @@ namespace cylaTia.Tests
         }
 
         [Fact]
-        public void Job1_LogIn_RefusesEmptyName_ThenOpensMainWindowWithTheUsersCount()
+        public void LogIn_RefusesEmptyName_ThenOpensMainWindowWithTheUsersCount()
         {
             Ui.Run(() =>
             {
@@ -50,7 +50,7 @@ namespace cylaTia.Tests
         }
 
         [Fact]
-        public void Job2_Browse_ShowsTheChosenPackage()
+        public void Browse_ShowsTheChosenPackage()
         {
             Ui.Run(() =>
             {
@@ -71,7 +71,7 @@ namespace cylaTia.Tests
         }
 
         [Fact]
-        public void Job3_LoadDevices_OnePhone_ShowsItsRow()
+        public void LoadDevices_OnePhone_ShowsItsRow()
         {
             Ui.Run(() =>
             {
@@ -85,7 +85,7 @@ namespace cylaTia.Tests
         }
 
         [Fact]
-        public void Job4_Flash_WritesEachImageInOrder_RebootsAndCountsTheFlash()
+        public void Flash_WritesEachImageInOrder_RebootsAndCountsTheFlash()
         {
             Ui.Run(() =>
             {
@@ -120,7 +120,7 @@ namespace cylaTia.Tests
         }
 
         [Fact]
-        public void Job5_InstallDriver_ThenLoadingPassesTheDriverCheck()
+        public void InstallDriver_ThenLoadingPassesTheDriverCheck()
         {
             Ui.Run(() =>
             {
@@ -153,7 +153,7 @@ namespace cylaTia.Tests
         }
 
         [Fact]
-        public void Job6_FlashLogMenu_OpensTheLogFolderWithTheDaysLog()
+        public void FlashLogMenu_OpensTheLogFolderWithTheDaysLog()
         {
             string path = Environment.GetEnvironmentVariable("PATH");
             string record = null;
@@ -168,7 +168,7 @@ namespace cylaTia.Tests
                     Process.Start("chmod", "+x " + Path.Combine(fakes, "explorer.exe")).WaitForExit();
                     Environment.SetEnvironmentVariable("PATH", fakes + ":" + path);
                     MainForm main = Ui.LogIn("reader");
-                    Log.PrintFlashingLog("job six line");
+                    Log.PrintFlashingLog("a line of the flash log");
                     Ui.Click(main, "tsmFlashLog");
                     Ui.WaitFor(() => File.Exists(record) && File.ReadAllText(record).Length > 0);
                 });
@@ -179,11 +179,11 @@ namespace cylaTia.Tests
             }
             Assert.Equal(GlobalInfo.FLASHTOOLS_LOG_PATH, File.ReadAllText(record).Trim());
             string dayLog = Path.Combine(GlobalInfo.FLASHTOOLS_LOG_PATH, "flashLog_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
-            Assert.EndsWith(" job six line", File.ReadAllLines(dayLog).Last());
+            Assert.EndsWith(" a line of the flash log", File.ReadAllLines(dayLog).Last());
         }
 
         [Fact]
-        public void Job7_HelpMenu_OpensTheHelpWindow()
+        public void HelpMenu_OpensTheHelpWindow()
         {
             Ui.Run(() =>
             {
@@ -197,7 +197,7 @@ namespace cylaTia.Tests
         }
 
         [Fact]
-        public void Job8_Logout_ClosesTheMainWindowAndShowsLoginAgain()
+        public void Logout_ClosesTheMainWindowAndShowsLoginAgain()
         {
             Ui.Run(() =>
             {
@@ -220,7 +220,7 @@ namespace cylaTia.Tests
         }
 
         [Fact]
-        public void Job9_CloseWhileFlashing_CancelKeepsFlashing_OkStopsAndExits()
+        public void CloseWhileFlashing_CancelKeepsFlashing_OkStopsAndExits()
         {
             Ui.Run(() =>
             {
@@ -265,7 +265,7 @@ namespace cylaTia.Tests
         }
 
         [Fact]
-        public void Job10_Logs_AreReadBackAsLogModels_AndClearEmptiesThem()
+        public void Logs_AreReadBackAsLogModels_AndClearEmptiesThem()
         {
             string errorLog = Path.Combine(GlobalInfo.FLASHTOOLS_LOG_PATH, "error.log");
             Ui.Run(() =>
