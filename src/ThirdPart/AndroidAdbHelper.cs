@@ -95,13 +95,13 @@ namespace cylaTia.ThirdPart
                 Log.PrintFlashingLog(log);
                 return;
             }
-            UpdateLog log2 = delegate{
+            UpdateLog showLog = delegate{
                 mainForm.UpdateFlashLog(log);
                 Log.PrintFlashingLog(log);
             };
             // Output events arrive on thread-pool threads, so the form update is marshalled to the
             // UI thread; Invoke waits until the UI thread runs it.
-            mainForm.Invoke(log2);
+            mainForm.Invoke(showLog);
         }
 
         public void SendCommand(string command)
